@@ -1,0 +1,742 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class GameManager : MonoBehaviour
+{
+    public GameObject water;
+
+    public GameObject clouds;
+
+    public GameObject vliegtuig1;
+
+    public GameObject vliegtuig2;
+
+    public GameObject helicopter;
+
+    public GameObject vliegtuig3;
+
+    public GameObject landingspijl1;
+
+    public GameObject landingspijl1glow;
+
+    public GameObject landingspijl2;
+
+    public GameObject landingspijl2glow;
+
+    public GameObject landingspijl3a;
+
+    public GameObject landingspijl3b;
+
+    public GameObject landingspijl3c;
+
+    public GameObject landingspijl3d;
+
+    public GameObject explosie;
+
+    public GameObject pauzegui;
+
+    public GameObject gameovergui;
+
+    public GameObject pauzeknop;
+
+    public GameObject continueknop;
+
+    public GameObject menuknop;
+
+    public GameObject landedtext;
+
+    public GameObject scoretext;
+
+    public GameObject highscoretext;
+
+    public GameObject obstakel;
+
+    private bool vliegtuiggeplaatst;
+
+    private Vector3[] startpositiesvliegtuig1;
+
+    private Vector3[] startpositiesvliegtuig2;
+
+    private Vector3[] startpositieshelicopter;
+
+    private Vector3[] startpositiesvliegtuig3;
+
+    private Vector3 oudestartpositie;
+
+    private GameObject clone;
+
+    private List<GameObject> vliegtuiglijst;
+
+    private float rndgrens1;
+
+    private float rndgrens2;
+
+    private float rndgrens3;
+
+    private int vliegtuigtype;
+
+    private tk2dTextMesh t;
+
+    private tk2dTextMesh t2;
+
+    private VliegTuigScript vliegtuigscript;
+
+    private bool gameover;
+
+    private bool pauze;
+
+    private float gameovertime;
+
+    private float starttime;
+
+    private float tijd;
+
+    private float tijdincr;
+
+    private int vliegtuigteller;
+
+    private float width;
+
+    private float height;
+
+    private int aantalgeland;
+
+    private int score;
+
+    private int highscore;
+
+    private Ray ray;
+
+    private RaycastHit hit;
+
+    private RaycastHit hit2;
+
+    private bool vliegtuigHit;
+
+    private bool knopHit;
+
+    private Vector3 pos;
+
+    public GameObject helicopterGroot;
+
+    public GameObject vliegtuig1Groot;
+
+    public GameObject vliegtuig2Groot;
+
+    public GameObject vliegtuig3Groot;
+
+    private GameObject grootObject;
+
+    private bool beginovervliegen;
+
+    private bool overvliegen;
+
+    private Vector3[] overvliegposities;
+
+    private Vector3 p2;
+
+    private float snelheidGrootVliegtuig;
+
+    public GameManager()
+    {
+        oudestartpositie = new Vector3(0, 0, 0);
+        vliegtuiglijst = new List<GameObject>();
+        rndgrens1 = 0.5f;
+        rndgrens2 = 0.75f;
+        rndgrens3 = 1;
+        tijd = 7;
+        tijdincr = 7;
+    }
+
+    public virtual void Start()
+    {
+        bool _ = true;
+        if (!Globals.animatedwater)
+            ((tk2dSpriteAnimator) water.GetComponent(typeof(tk2dSpriteAnimator))).Stop();
+        Globals.ontploft = false;
+        starttime = Time.time;
+        UnityEngine.Random.seed = 1;
+        UnityEngine.Random.seed = DateTime.Now.Second;
+        highscore = PlayerPrefs.GetInt("highscore");
+        t = (tk2dTextMesh) highscoretext.GetComponent(typeof(tk2dTextMesh));
+        t.text = RuntimeServices.op_Addition("HIGHSCORE: ", highscore.ToString());
+        t.Commit();
+        t = (tk2dTextMesh) landedtext.GetComponent(typeof(tk2dTextMesh));
+        t.text = "AIRCRAFT LANDED: 0";
+        t.Commit();
+        t2 = (tk2dTextMesh) scoretext.GetComponent(typeof(tk2dTextMesh));
+        if (Globals.obstakels == _)
+            obstakel.active = true;
+        width = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, Screen.height)).x;
+        height = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, Screen.height)).y;
+
+        float radius;
+        float posX = width - 0.7f;
+        Vector3 position = pauzeknop.transform.position;
+        float x;
+        position.x = x = posX;
+        Vector3 knopPositie;
+        this.pauzeknop.transform.position = knopPositie = position;
+        radius = ((SphereCollider) vliegtuig1.GetComponent(typeof(SphereCollider))).radius;
+        radius = 1.1f;
+        radius += 0.8f;
+        startpositiesvliegtuig1 = new Vector3[4];
+        float _width_ = width;
+        float _height_ = height;
+        float radius1 = radius;
+        ref Vector3 v = ref startpositiesvliegtuig1[0];
+        v = new Vector3(-_width_*0.7f - radius1, _height_ + radius1, 0);
+        ref Vector3 v1 = ref startpositiesvliegtuig1[1];
+        v1 = new Vector3(_width_*0.7f + radius1, _height_ + radius1, 0);
+        ref Vector3 v2 = ref startpositiesvliegtuig1[2];
+        v2 = new Vector3(-_width_*0.7f - radius1, -_height_ - radius1, 0);
+        ref Vector3 v3 = ref startpositiesvliegtuig1[3];
+        v3 = new Vector3(_width_*0.7f + radius1, -_height_ - radius1, 0);
+        radius = ((SphereCollider) vliegtuig2.GetComponent(typeof(SphereCollider))).radius;
+        radius += 1.3f; // vliegtuig2
+        startpositiesvliegtuig2 = new Vector3[4];
+        float _width_2_ = width;
+        float _height_2_ = height;
+        float radius2 = radius;
+        ref Vector3 v7 = ref startpositiesvliegtuig2[0];
+        v7 = new Vector3(-_width_2_*0.3f - radius2, _height_2_ + radius2, 0);
+        ref Vector3 v8 = ref startpositiesvliegtuig2[1];
+        v8 = new Vector3(_width_2_*0.3f + radius2, -_height_2_ - radius2, 0);
+        ref Vector3 v9 = ref startpositiesvliegtuig2[2];
+        v9 = new Vector3(-_width_2_ - radius2, -_height_2_*0.3f - radius2, 0);
+        ref Vector3 v10 = ref startpositiesvliegtuig2[3];
+        v10 = new Vector3(_width_2_ + radius2, -_height_2_*0.3f - radius2, 0);
+        radius = ((SphereCollider) helicopter.GetComponent(typeof(SphereCollider))).radius;
+        radius += 1.8f; // helicopter
+        startpositieshelicopter = new Vector3[4];
+        float _width_3_ = width;
+        float _height_3_ = height;
+        float radius3 = radius;
+        ref Vector3 v14 = ref startpositieshelicopter[0];
+        v14 = new Vector3(_width_3_*0.3f, _height_3_ + radius3, 0);
+        ref Vector3 v15 = ref startpositieshelicopter[1];
+        v15 = new Vector3(-_width_3_*0.3f, -_height_3_ - radius3, 0);
+        ref Vector3 v16 = ref startpositieshelicopter[2];
+        v16 = new Vector3(-_width_3_ - radius3, _height_3_*0.3f, 0);
+        ref Vector3 v17 = ref startpositieshelicopter[3];
+        v17 = new Vector3(_width_3_ + radius3, _height_3_*0.3f, 0);
+        radius = ((SphereCollider) vliegtuig3.GetComponent(typeof(SphereCollider))).radius;
+        radius += 2.5f;
+        startpositiesvliegtuig3 = new Vector3[4];
+        float _width_4_ = width;
+        float _height_4_ = height;
+        float radius4 = radius;
+        ref Vector3 v20 = ref startpositiesvliegtuig3[0];
+        v20 = new Vector3(_width_4_ + radius4, _height_4_*0.7f, 0);
+        ref Vector3 v21 = ref startpositiesvliegtuig3[1];
+        v21 = new Vector3(_width_4_ + radius4, -_height_4_*0.7f, 0);
+        ref Vector3 v22 = ref startpositiesvliegtuig3[2];
+        v22 = new Vector3(-_width_4_ - radius4, _height_4_*0.7f, 0);
+        ref Vector3 v23 = ref startpositiesvliegtuig3[3];
+        v23 = new Vector3(-_width_4_ - radius4, -_height_4_*0.7f, 0);
+        vliegtuig3Groot.SetActive(true);
+        float width5 = vliegtuig3Groot.renderer.bounds.size.x/2;
+        float height5 = vliegtuig3Groot.renderer.bounds.size.y/2;
+        vliegtuig3Groot.SetActive(false);
+        float radiusChinook = Mathf.Sqrt((width5*width5) + (height5*height5));
+        overvliegposities = new Vector3[20];
+        float _width_5_ = width;
+        float _height_5_ = height;
+        float radiusChinook2 = radiusChinook;
+        ref Vector3 v24 = ref overvliegposities[0];
+        v24 = new Vector3(_width_5_*0.875f, _height_5_ + radiusChinook2, 20);
+        ref Vector3 v25 = ref overvliegposities[1];
+        v25 = new Vector3(0, -_height_5_ - radiusChinook2, 20);
+        ref Vector3 v26 = ref overvliegposities[2];
+        v26 = new Vector3(_width_5_*0.875f, -_height_5_ - radiusChinook2, 20);
+        ref Vector3 v27 = ref overvliegposities[3];
+        v27 = new Vector3(0, _height_5_ + radiusChinook2, 20);
+        ref Vector3 v28 = ref overvliegposities[4];
+        v28 = new Vector3(-_width_5_*0.875f, _height_5_ + radiusChinook2, 20);
+        ref Vector3 v29 = ref overvliegposities[5];
+        v29 = new Vector3(0, -_height_5_ - radiusChinook2, 20);
+        ref Vector3 v30 = ref overvliegposities[6];
+        v30 = new Vector3(-_width_5_*0.875f, -_height_5_ - radiusChinook2, 20);
+        ref Vector3 v31 = ref overvliegposities[7];
+        v31 = new Vector3(0, _height_5_ + radiusChinook2, 20);
+        ref Vector3 v32 = ref overvliegposities[8];
+        v32 = new Vector3(-_width_5_ - radiusChinook2, _height_5_*0.8f, 20);
+        ref Vector3 v33 = ref overvliegposities[9];
+        v33 = new Vector3(_width_5_ + radiusChinook2, -_height_5_ - radiusChinook2, 20);
+        ref Vector3 v34 = ref overvliegposities[10];
+        v34 = new Vector3(-_width_5_*0.875f, -_height_5_ - radiusChinook2, 20);
+        ref Vector3 v35 = ref overvliegposities[11];
+        v35 = new Vector3(_width_5_ + radiusChinook2, _height_5_*0.8f, 20);
+        ref Vector3 v36 = ref overvliegposities[12];
+        v36 = new Vector3(_width_5_ + radiusChinook2, -_height_5_*0.8f, 20);
+        ref Vector3 v37 = ref overvliegposities[13];
+        v37 = new Vector3(-_width_5_*0.875f, _height_5_ + radiusChinook2, 20);
+        ref Vector3 v38 = ref overvliegposities[14];
+        v38 = new Vector3(_width_5_*0.875f, _height_5_ + radiusChinook2, 20);
+        ref Vector3 v39 = ref overvliegposities[15];
+        v39 = new Vector3(-_width_5_ - radiusChinook2, -_height_5_*0.8f, 20);
+        ref Vector3 v40 = ref overvliegposities[16];
+        v40 = new Vector3(-_width_5_ - radiusChinook2, _height_5_*0.5f, 20);
+        ref Vector3 v41 = ref overvliegposities[17];
+        v41 = new Vector3(_width_5_ + radiusChinook2, -_height_5_*0.5f, 20);
+        ref Vector3 v42 = ref overvliegposities[18];
+        v42 = new Vector3(-_width_5_*0.5f, -_height_5_ - radiusChinook2, 20);
+        ref Vector3 v43 = ref overvliegposities[19];
+        v43 = new Vector3(_width_5_*0.5f, _height_5_ + radiusChinook2, 20);
+    }
+
+    public virtual void Update()
+    {
+        bool _ = true;
+        clouds.transform.Translate(1 * Time.deltaTime * 0.10f, 0, 0);
+        if (Input.GetMouseButtonDown(0))
+        {
+            pos = Input.mousePosition;
+            ray = Camera.main.ScreenPointToRay(pos);
+            if (Physics.SphereCast(ray, 0.5f, out hit, 50, 256))
+            {
+                vliegtuigscript = (VliegTuigScript) ((Component) hit.transform).gameObject.GetComponent(typeof(VliegTuigScript));
+                vliegtuigscript.TouchBegan(pos);
+                vliegtuigHit = true;
+                VliegtuigTouch(((GameObject) ((Component) hit.transform).gameObject).name);
+            }
+
+            if (UnityEngine.Physics.Raycast(ray, out hit2, 100, 8192) && vliegtuigHit == false)
+            {
+                knopHit = true;
+                hit2.transform.localScale = new Vector3(1.1f, 1.1f, 1);
+                Debug.Log("kut");
+            }
+        }
+
+        if (Input.GetMouseButton(0) && vliegtuigHit)
+        {
+            pos = Input.mousePosition;
+            vliegtuigscript.TouchMoved(pos);
+        }
+
+        if (Input.GetMouseButtonUp(0))
+        {
+            if (vliegtuigHit)
+            {
+                VliegtuigTouchUp(((GameObject) ((Component) hit.transform).gameObject).name);
+                pos = Input.mousePosition;
+                vliegtuigscript.TouchEnded(pos);
+                vliegtuigHit = false;
+            }
+
+            if (knopHit)
+            {
+                knopHit = false;
+                hit2.transform.localScale = new Vector3(1, 1, 1);
+                if (((GameObject) ((Component) hit2.transform).gameObject).name == "pauzeknop")
+                {
+                    if (pauze == false)
+                    {
+                        {
+                            Debug.Log("Pause");
+                            pauzegui.active = true;
+                            pauze = true;
+                            var updateVariableE553 = vliegtuiglijst;
+                            IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(updateVariableE553);
+                            while (enumerator.MoveNext())
+                            {
+                                object obj = enumerator.Current;
+                                if (!(obj is GameObject))
+                                    obj = RuntimeServices.Coerce(obj, typeof(GameObject));
+                                GameObject o = (GameObject) obj;
+                                ((VliegTuigScript) o.GetComponent(typeof(VliegTuigScript))).HideVliegtuig();
+                                UnityRuntimeServices.Update(enumerator, o);
+                            }
+                        }
+                    }
+                    else
+                    {
+                        Debug.Log("Continue");
+                        pauzegui.active = false;
+                        pauze = false;
+                        var updateVariableE5EF = vliegtuiglijst;
+                        IEnumerator enumerator0 = UnityRuntimeServices.GetEnumerator(updateVariableE5EF);
+                        while (enumerator0.MoveNext())
+                        {
+                            object obj0 = enumerator0.Current;
+                            if (!(obj0 is GameObject))
+                                obj0 = RuntimeServices.Coerce(obj0, typeof(GameObject));
+                            GameObject o0 = (GameObject) obj0;
+                            ((VliegTuigScript) o0.GetComponent(typeof(VliegTuigScript))).ShowVliegtuig();
+                            UnityRuntimeServices.Update(enumerator0, o0);
+                        }
+                    }
+                }
+
+                if (((GameObject) ((Component) hit2.transform).gameObject).name == "gadoorknop")
+                {
+                    Debug.Log("go");
+                    if (gameover == true)
+                        Application.LoadLevel("carrier2");
+                    else
+                    {
+                        {
+                            pauzegui.active = false;
+                            pauze = false;
+                            var updateVariableF43C = vliegtuiglijst;
+                            IEnumerator enumerator1 = UnityRuntimeServices.GetEnumerator(updateVariableF43C);
+                            while (enumerator1.MoveNext())
+                            {
+                                object obj1 = enumerator1.Current;
+                                if (!(obj1 is GameObject))
+                                    obj1 = RuntimeServices.Coerce(obj1, typeof(GameObject));
+                                GameObject o1 = (GameObject) obj1;
+                                ((VliegTuigScript) o1.GetComponent(typeof(VliegTuigScript))).ShowVliegtuig();
+                                UnityRuntimeServices.Update(enumerator1, o1);
+                            }
+                        }
+                    }
+                }
+
+                if (((GameObject) ((Component) hit2.transform).gameObject).name == "menuknop")
+                {
+                    Debug.Log("menu");
+                    Application.LoadLevel("menu2");
+                }
+
+                if (((GameObject) ((Component) hit2.transform).gameObject).name == "rateknop")
+                {
+                    Debug.Log("rate");
+                    Application.OpenURL(
+                        "https://play.google.com/store/apps/details?id=com.galmeren.games.action.flightcontrol&hl=en");
+                }
+
+                if (((GameObject) ((Component) hit2.transform).gameObject).name == "shareknop")
+                {
+                    Debug.Log("share");
+                    ((Component) hit2.transform).gameObject.SendMessage("shareImage");
+                }
+            }
+        }
+
+        if (!gameovergui.active && gameover == _)
+            if (Time.time - gameovertime > 1)
+            {
+                var updateVariable09C5 = vliegtuiglijst;
+                IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(updateVariable09C5);
+                while (enumerator2.MoveNext())
+                {
+                    object obj2 = enumerator2.Current;
+                    if (!(obj2 is GameObject))
+                        obj2 = RuntimeServices.Coerce(obj2, typeof(GameObject));
+                    GameObject o2 = (GameObject) obj2;
+                    ((VliegTuigScript) o2.GetComponent(typeof(VliegTuigScript))).HideVliegtuig();
+                    UnityRuntimeServices.Update(enumerator2, o2);
+                }
+
+                gameovergui.active = true;
+            }
+
+        if (vliegtuiggeplaatst == false)
+        {
+            float random = UnityEngine.Random.value;
+            if (random > rndgrens1 == false)
+                vliegtuigtype = 1;
+            else
+            {
+                if (random > rndgrens2 == false)
+                    vliegtuigtype = 2;
+                else
+                {
+                    if (random > rndgrens3 == false)
+                        vliegtuigtype = 3;
+                    else
+                        vliegtuigtype = 4;
+                }
+            }
+
+            Vector3 pos = default(Vector3);
+            while (true)
+            {
+                int randint = UnityEngine.Random.Range(0, 4);
+                if (vliegtuigtype == 1)
+                    pos = startpositiesvliegtuig1[randint];
+                if (vliegtuigtype == 2)
+                    pos = startpositiesvliegtuig2[randint];
+                if (vliegtuigtype == 3)
+                    pos = startpositieshelicopter[randint];
+                if (vliegtuigtype == 4)
+                    pos = startpositiesvliegtuig3[randint];
+                if (pos != oudestartpositie)
+                {
+                    break;
+                }
+            }
+
+            oudestartpositie = pos;
+            float hoek = Vector3.Angle(pos, new Vector3(1, 0, 0));
+            if (pos.y >= 0 == false)
+                hoek = 360 - hoek;
+            pos.z = 40;
+            Quaternion hoek2 = (Quaternion) Quaternion.Euler(0, 0, hoek + 90);
+            if (vliegtuiggeplaatst == false && gameover == false && pauze == false)
+            {
+                if (vliegtuigtype == 1)
+                    clone = (GameObject) UnityEngine.Object.Instantiate(vliegtuig1, pos, hoek2);
+                if (vliegtuigtype == 2)
+                    clone = (GameObject) UnityEngine.Object.Instantiate(vliegtuig2, pos, hoek2);
+                if (vliegtuigtype == 3)
+                    clone = (GameObject) UnityEngine.Object.Instantiate(helicopter, pos, hoek2);
+                if (vliegtuigtype == 4)
+                    clone = (GameObject) UnityEngine.Object.Instantiate(vliegtuig3, pos, hoek2);
+                vliegtuiggeplaatst = true;
+                vliegtuiglijst.Add(clone);
+                vliegtuigteller += 1;
+            }
+        }
+
+        if (pauze)
+        {
+            tijd = Time.time - starttime + tijdincr;
+        }
+
+        if (Time.time - starttime > tijd)
+        {
+            tijd += tijdincr;
+            if (vliegtuigteller == 8)
+            {
+                tijd += 5;
+                tijdincr = 5;
+                rndgrens1 = 0.4f;
+                rndgrens2 = 0.7f;
+                rndgrens3 = 0.9f;
+            }
+
+            if (vliegtuigteller == 18)
+            {
+                tijd += 7;
+                tijdincr = 4;
+                rndgrens1 = 0.3f;
+                rndgrens2 = 0.55f;
+                rndgrens3 = 0.8f;
+            }
+
+            if (vliegtuigteller == 32)
+            {
+                tijd += 7;
+                tijdincr = 3.5f;
+                rndgrens1 = 0.3f;
+                rndgrens2 = 0.6f;
+                rndgrens3 = 0.8f;
+            }
+
+            if (vliegtuigteller == 50)
+            {
+                tijd += 7;
+                tijdincr = 3;
+                rndgrens1 = 0.3f;
+                rndgrens2 = 0.55f;
+                rndgrens3 = 0.8f;
+            }
+
+            if (vliegtuigteller == 90)
+            {
+                tijd += 8;
+                tijdincr = 2.5f;
+            }
+
+            if (vliegtuigteller == 150)
+            {
+                tijd += 8;
+                tijdincr = 2;
+            }
+
+            vliegtuiggeplaatst = false;
+        }
+
+        if (Globals.grotevliegtuigen == _)
+            vliegover();
+    }
+
+    public virtual void GameOver(Vector3 explosiePos)
+    {
+        gameover = true;
+        gameovertime = Time.time;
+        explosie.transform.position = explosiePos;
+        explosie.active = true;
+        if (score > highscore)
+            PlayerPrefs.SetInt("highscore", score);
+    }
+
+    public virtual void Geland()
+    {
+        bool _ = true;
+        int index = 0;
+        bool found = false;
+        var updateVariable0E49 = vliegtuiglijst;
+        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(updateVariable0E49);
+        while (enumerator.MoveNext())
+        {
+            object obj = enumerator.Current;
+            if (!(obj is GameObject))
+                obj = RuntimeServices.Coerce(obj, typeof(GameObject));
+            GameObject o = (GameObject) obj;
+            if (((VliegTuigScript) o.GetComponent(typeof(VliegTuigScript))).geland == _)
+            {
+                found = true;
+                break;
+            }
+
+            index++;
+        }
+
+        if (found)
+            vliegtuiglijst.RemoveAt(index);
+        aantalgeland += 1;
+        int incr = 1;
+        if (Globals.obstakels == _)
+            incr = incr * 5;
+        if (Globals.grotevliegtuigen == _)
+            incr = incr * 2;
+        score += incr;
+        t.text = RuntimeServices.op_Addition("AIRCRAFT LANDED: ", aantalgeland.ToString());
+        t.Commit();
+        t2.text = RuntimeServices.op_Addition("SCORE: ", score.ToString());
+        t2.Commit();
+    }
+
+    public virtual void vliegover()
+    {
+        bool _ = true;
+        int randint = (int) Mathf.Floor(tijdincr*200);
+        if (UnityEngine.Random.Range(0, randint) == 0 && overvliegen == false)
+            overvliegen = true;
+        if (overvliegen == _)
+        {
+            if (beginovervliegen == false)
+            {
+                int start = UnityEngine.Random.Range(0, overvliegposities.Length/2);
+                start = start*2;
+                Vector3 p1 = overvliegposities[start];
+                p2 = overvliegposities[start + 1];
+                Vector3 middle = p2 - p1;
+                float hoek = Vector3.Angle(new Vector3(1, 0, 0), middle);
+                if (p2.y >= p1.y == false)
+                    hoek = 360 - hoek;
+                float random = UnityEngine.Random.value;
+                if (random > rndgrens1 == false)
+                {
+                    grootObject = vliegtuig1Groot;
+                    snelheidGrootVliegtuig = 12;
+                }
+                else
+                {
+                    if (random > rndgrens2 == false)
+                    {
+                        grootObject = vliegtuig2Groot;
+                        snelheidGrootVliegtuig = 9.6f;
+                    }
+                    else
+                    {
+                        if (random > rndgrens3 == false)
+                        {
+                            grootObject = helicopterGroot;
+                            snelheidGrootVliegtuig = 7.2f;
+                        }
+                        else
+                        {
+                            grootObject = vliegtuig3Groot;
+                            snelheidGrootVliegtuig = 16;
+                        }
+                    }
+                }
+
+                grootObject.active = true;
+                grootObject.transform.position = p1;
+                grootObject.transform.rotation = Quaternion.Euler(0, 0, hoek - 90);
+                beginovervliegen = true;
+            }
+
+            grootObject.transform.position = Vector3.MoveTowards(grootObject.transform.position, p2,
+                Time.deltaTime*snelheidGrootVliegtuig);
+            if (grootObject.transform.position == p2)
+            {
+                overvliegen = false;
+                beginovervliegen = false;
+                grootObject.active = false;
+            }
+        }
+    }
+
+    public virtual void VliegtuigTouch(string name)
+    {
+        if (name == "Vliegtuig1(Clone)" || name == "Vliegtuig3(Clone)")
+        {
+            landingspijl1.SetActive(true);
+        }
+
+        if (name == "Vliegtuig2(Clone)")
+        {
+            landingspijl2.SetActive(true);
+        }
+
+        if (name == "Helicopter(Clone)" || name == "Chinook(Clone)")
+        {
+            landingspijl3a.SetActive(true);
+            landingspijl3b.SetActive(true);
+            landingspijl3c.SetActive(true);
+            landingspijl3d.SetActive(true);
+        }
+    }
+
+    public virtual void VliegtuigTouchUp(string name)
+    {
+        if (name == "Vliegtuig1(Clone)" || name == "Vliegtuig3(Clone)")
+            if (((Pijlscript) landingspijl1.GetComponent(typeof(Pijlscript))).animatie == false)
+                landingspijl1.SetActive(false);
+        if (name == "Vliegtuig2(Clone)")
+            if (((Pijlscript) landingspijl2.GetComponent(typeof(Pijlscript))).animatie == false)
+                landingspijl2.SetActive(false);
+        if (name == "Helicopter(Clone)" || name == "Chinook(Clone)")
+            if (((Pijlscript) landingspijl3a.GetComponent(typeof(Pijlscript))).animatie == false)
+            {
+                landingspijl3a.SetActive(false);
+                landingspijl3b.SetActive(false);
+                landingspijl3c.SetActive(false);
+                landingspijl3d.SetActive(false);
+            }
+    }
+
+    public virtual void LandingsTouch(string name)
+    {
+        if (name == "Vliegtuig1(Clone)" || name == "Vliegtuig3(Clone)")
+        {
+            landingspijl1.SetActive(true);
+            landingspijl1.SendMessage("StartAnimatie");
+        }
+
+        if (name == "Vliegtuig2(Clone)")
+        {
+            landingspijl2.SetActive(true);
+            landingspijl2.SendMessage("StartAnimatie");
+        }
+
+        if (name == "Helicopter(Clone)" || name == "Chinook(Clone)")
+        {
+            landingspijl3a.SetActive(true);
+            landingspijl3a.SendMessage("StartAnimatie");
+            landingspijl3b.SetActive(true);
+            landingspijl3b.SendMessage("StartAnimatie");
+            landingspijl3c.SetActive(true);
+            landingspijl3c.SendMessage("StartAnimatie");
+            landingspijl3d.SetActive(true);
+            landingspijl3d.SendMessage("StartAnimatie");
+        }
+    }
+
+    public void Main()
+    {
+    }
+}
