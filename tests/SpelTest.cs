@@ -1,12 +1,13 @@
 // What every test shares: a fresh start of the example (menu2, as `dotnet run --project example` starts), everything
 // the engine reports collected, and the input given as the example's commands.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class SpelTest
+public abstract class SpelTest : IDisposable
 {
 	protected readonly List<string> gemeld = new List<string>();
 
@@ -19,6 +20,9 @@ public abstract class SpelTest
 		Host.Start();
 	}
 
+	// No script threw.
+	public void Dispose() => Assert.DoesNotContain(gemeld, g => g.StartsWith("exception"));
+
 	protected void Doe(params string[] opdrachten)
 	{
 		foreach (string opdracht in opdrachten)
@@ -27,12 +31,53 @@ public abstract class SpelTest
 
 	protected static GameObject Vind(string naam) => Player.scene.Find(go => go.name == naam);
 
-	protected static T Van<T>(string naam) where T : Component => (T)Vind(naam).GetComponent(typeof(T));
+	protected static T Van<T>(GameObject go) where T : Component => (T)go.GetComponent(typeof(T));
 
-	// The screen pixel of a world point, as the example's commands take it.
+	protected static T Van<T>(string naam) where T : Component => Van<T>(Vind(naam));
+
 	protected static string Pixel(Vector3 p)
 	{
 		Vector3 s = Camera.main.WorldToScreenPoint(p);
 		return $"{s.x:0} {s.y:0}";
+	}
+
+	// Play: carrier2 has started and placed its first aircraft.
+	protected void Speel() => Doe("click Playbutton", "frames 1");
+
+	protected static List<GameObject> Vliegtuigen() => Player.scene.FindAll(go => go.transform.parent == null && go.name.EndsWith("(Clone)"));
+
+	// The first aircraft that is well inside the screen, waiting for it.
+	protected GameObject Binnen(string soort = "")
+	{
+		for (int i = 0; i < 3000; i++, Doe("frames 1"))
+			foreach (GameObject v in Vliegtuigen())
+				if (v.name.StartsWith(soort) && Math.Abs(v.transform.position.x) < 11 && Math.Abs(v.transform.position.y) < 5.5f)
+					return v;
+		throw new Exception("no aircraft came in");
+	}
+
+	// Press at the first point, drag through the others in small steps, release at the last.
+	protected void Sleep(params Vector3[] punten)
+	{
+		Doe("down " + Pixel(punten[0]));
+		for (int i = 1; i < punten.Length; i++)
+		{
+			int stappen = (int)(Vector3.Distance(punten[i - 1], punten[i]) / 0.25f) + 1;
+			for (int s = 1; s <= stappen; s++)
+				Doe("move " + Pixel(punten[i - 1] + (punten[i] - punten[i - 1]) * ((float)s / stappen)));
+		}
+		Doe("up " + Pixel(punten[punten.Length - 1]));
+	}
+
+	// A path from the aircraft into its own landing zone, round the carrier: a runway from its left end, the helipad
+	// from above or below.
+	protected static Vector3[] NaarLanding(GameObject v)
+	{
+		Vector3 p = v.transform.position;
+		float zijde = p.y > 0 ? 5 : -5;
+		if (v.name == "Chinook(Clone)")
+			return new[] { p, new Vector3(p.x, zijde, 0), new Vector3(7, zijde, 0), new Vector3(7, 0, 0) };
+		float y = v.name == "Vliegtuig2(Clone)" ? 1.5f : -1.5f;
+		return new[] { p, new Vector3(p.x, zijde, 0), new Vector3(-8, zijde, 0), new Vector3(-8, y, 0), new Vector3(-3, y, 0) };
 	}
 }
