@@ -67,18 +67,27 @@ public static class Scenes
 		uitroep.AddComponent<Renderer>().size = new Vector3(1, 1, 0);
 		uitroep.AddComponent<UitroepTekenScript>();
 		if (naam != "Chinook")
-			collider.AddComponent<SphereCollider>().radius = straal * 0.8f;
+			Botsing(collider, go, straal * 0.8f);
 		else
 		{
 			go.AddComponent<BoxCollider>().size = new Vector3(grootte / 2, grootte, 1);
 			Maak("Gevarenzone2", 0, -1, 0, go.transform, "gevarenzone");
 			script.rotor = Maak("rotor", 0, 1, -0.5f, collider.transform, "rotor");
 			script.rotor2 = Maak("rotor2", 0, -1, -0.5f, collider.transform, "rotor");
-			script.rotor.AddComponent<SphereCollider>().radius = straal;
-			script.rotor2.AddComponent<SphereCollider>().radius = straal;
+			Botsing(script.rotor, go, straal);
+			Botsing(script.rotor2, go, straal);
 		}
 		Player.Prefab(go);
 		return go;
+	}
+
+	// A collision collider of the aircraft: a trigger with BotsingScript.
+	static void Botsing(GameObject go, GameObject vliegtuig, float straal)
+	{
+		SphereCollider bol = go.AddComponent<SphereCollider>();
+		bol.radius = straal;
+		bol.isTrigger = true;
+		go.AddComponent<BotsingScript>().vliegtuig = vliegtuig;
 	}
 
 	static GameObject Landingsplek(string naam, int laag, float x, float y, float lengte, float eind)
@@ -150,7 +159,7 @@ public static class Scenes
 		Knop("gadoorknop", -3, -2, 0, gm.gameovergui.transform);
 		Knop("menuknop", -1, -2, 0, gm.gameovergui.transform);
 		Knop("rateknop", 1, -2, 0, gm.gameovergui.transform);
-		Knop("shareknop", 3, -2, 0, gm.gameovergui.transform);
+		Knop("shareknop", 3, -2, 0, gm.gameovergui.transform).AddComponent<SharePlugin>();
 
 		gm.highscoretext = Maak("highscoretext", -9, 6.5f, 5);
 		gm.landedtext = Maak("landedtext", -2, 6.5f, 5);

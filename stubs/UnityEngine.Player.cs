@@ -15,6 +15,7 @@ namespace UnityEngine
 		public static Action<string> Report = Console.WriteLine;
 		static readonly Dictionary<string, Action> bouwers = new Dictionary<string, Action>();
 		internal static readonly List<GameObject> weg = new List<GameObject>();
+		static HashSet<(Collider, Collider)> contacten = new HashSet<(Collider, Collider)>();
 		internal static string volgende;
 
 		// The builder that makes the scene of a level name, as Application.LoadLevel asks for it.
@@ -54,6 +55,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour s in scripts)
 				if (Speelt(s))
 					Roep(s, "Update");
+			Triggers();
 			Input.EindeFrame();
 			foreach (GameObject go in weg)
 				Prefab(go);
@@ -64,6 +66,21 @@ namespace UnityEngine
 				volgende = null;
 				Load(naam);
 			}
+		}
+
+		// OnTriggerEnter(other) to both objects, once, when two colliders, one of them a trigger, start to overlap.
+		static void Triggers()
+		{
+			var nu = new HashSet<(Collider, Collider)>();
+			List<Collider> cs = Colliders().ToList();
+			for (int i = 0; i < cs.Count; i++)
+				for (int j = i + 1; j < cs.Count; j++)
+					if ((cs[i].isTrigger || cs[j].isTrigger) && cs[i].Raakt(cs[j]) && nu.Add((cs[i], cs[j])) && !contacten.Contains((cs[i], cs[j])))
+					{
+						cs[i].gameObject.SendMessage("OnTriggerEnter", cs[j], false);
+						cs[j].gameObject.SendMessage("OnTriggerEnter", cs[i], false);
+					}
+			contacten = nu;
 		}
 
 		static bool Speelt(MonoBehaviour s) => s.enabled && s.gameObject.activeInHierarchy && scene.Contains(s.gameObject);

@@ -202,6 +202,10 @@ namespace UnityEngine
 	public abstract class Collider : Component
 	{
 		public bool enabled = true;
+		public bool isTrigger;
+
+		// Whether the two overlap.
+		internal abstract bool Raakt(Collider ander);
 
 		// How far along the ray (origin, unit direction) a sphere of the given radius first touches this collider; -1 when
 		// it doesn't, or when it starts inside, as Unity's casts don't report those.
@@ -220,6 +224,9 @@ namespace UnityEngine
 			get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); }
 		}
 
+		internal override bool Raakt(Collider ander) =>
+			ander is SphereCollider s ? Vector3.Distance(Midden, s.Midden) < Straal + s.Straal : ander.Raakt(this);
+
 		internal override float Raak(Vector3 origin, Vector3 richting, float straal)
 		{
 			Vector3 oc = origin - Midden;
@@ -235,6 +242,18 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
+
+		// A box meets a sphere; two boxes are not tried, as no trigger in the scenes is a box.
+		internal override bool Raakt(Collider ander) => ander is SphereCollider s && Vector3.Distance(s.Midden, Dichtst(s.Midden)) < s.Straal;
+
+		// The point of the box nearest to p.
+		Vector3 Dichtst(Vector3 p)
+		{
+			Vector3 s = transform.lossyScale, l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+			l = new Vector3(Math.Clamp(l.x / s.x, center.x - size.x / 2, center.x + size.x / 2),
+				Math.Clamp(l.y / s.y, center.y - size.y / 2, center.y + size.y / 2), Math.Clamp(l.z / s.z, center.z - size.z / 2, center.z + size.z / 2));
+			return transform.position + transform.rotation * Vector3.Scale(s, l);
+		}
 
 		internal override float Raak(Vector3 origin, Vector3 richting, float straal)
 		{
@@ -384,7 +403,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) => waarden.ContainsKey(key);
 		public static int GetInt(string key) => waarden.TryGetValue(key, out int w) ? w : 0;
 		public static void SetInt(string key, int value) => waarden[key] = value;
-		public static void DeleteAll() => waarden.Clear();
 	}
 
 	public static class Application

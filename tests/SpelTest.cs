@@ -13,9 +13,13 @@ public abstract class SpelTest : IDisposable
 
 	protected SpelTest()
 	{
-		PlayerPrefs.DeleteAll();
-		Globals.obstakels = Globals.grotevliegtuigen = false;
-		Globals.animatedwater = Globals.schaduwen = Globals.sound = true;
+		// As first installed: no high score, the options as Globals has them.
+		PlayerPrefs.SetInt("highscore", 0);
+		PlayerPrefsX.SetBool("obstakels", false);
+		PlayerPrefsX.SetBool("grotevliegtuigen", false);
+		PlayerPrefsX.SetBool("animatedwater", true);
+		PlayerPrefsX.SetBool("schaduwen", true);
+		PlayerPrefsX.SetBool("sound", true);
 		Player.Report = gemeld.Add;
 		Host.Start();
 	}
@@ -41,17 +45,22 @@ public abstract class SpelTest : IDisposable
 		return $"{s.x:0} {s.y:0}";
 	}
 
-	// Play: carrier2 has started and placed its first aircraft.
-	protected void Speel() => Doe("click Playbutton", "frames 1");
+	// Play: carrier2 has started and placed its first aircraft. Unless asked, no collision ends the game, as after a
+	// first explosion (Globals.ontploft).
+	protected void Speel(bool botsingen = false)
+	{
+		Doe("click Playbutton", "frames 1");
+		Globals.ontploft = !botsingen;
+	}
 
 	protected static List<GameObject> Vliegtuigen() => Player.scene.FindAll(go => go.transform.parent == null && go.name.EndsWith("(Clone)"));
 
-	// The first aircraft that is well inside the screen, waiting for it.
-	protected GameObject Binnen(string soort = "")
+	// The first aircraft that is well inside the screen and clear of the carrier, waiting for it.
+	protected GameObject Binnen(string soort = "", GameObject behalve = null)
 	{
 		for (int i = 0; i < 3000; i++, Doe("frames 1"))
 			foreach (GameObject v in Vliegtuigen())
-				if (v.name.StartsWith(soort) && Math.Abs(v.transform.position.x) < 11 && Math.Abs(v.transform.position.y) < 5.5f)
+				if (v.name.StartsWith(soort) && v != behalve && Math.Abs(v.transform.position.x) < 11 && Math.Abs(v.transform.position.y) is < 5.5f and > 2.5f)
 					return v;
 		throw new Exception("no aircraft came in");
 	}
@@ -62,7 +71,7 @@ public abstract class SpelTest : IDisposable
 		Doe("down " + Pixel(punten[0]));
 		for (int i = 1; i < punten.Length; i++)
 		{
-			int stappen = (int)(Vector3.Distance(punten[i - 1], punten[i]) / 0.25f) + 1;
+			int stappen = (int)(Vector2.Distance(punten[i - 1], punten[i]) / 0.25f) + 1;
 			for (int s = 1; s <= stappen; s++)
 				Doe("move " + Pixel(punten[i - 1] + (punten[i] - punten[i - 1]) * ((float)s / stappen)));
 		}
