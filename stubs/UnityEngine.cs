@@ -209,7 +209,7 @@ namespace UnityEngine
 
 		// How far along the ray (origin, unit direction) a sphere of the given radius first touches this collider; -1 when
 		// it doesn't, or when it starts inside, as Unity's casts don't report those.
-		internal abstract float Raak(Vector3 origin, Vector3 richting, float straal);
+		internal abstract float Afstand(Vector3 origin, Vector3 richting, float straal);
 	}
 
 	public class SphereCollider : Collider
@@ -227,7 +227,7 @@ namespace UnityEngine
 		internal override bool Raakt(Collider ander) =>
 			ander is SphereCollider s ? Vector3.Distance(Midden, s.Midden) < Straal + s.Straal : ander.Raakt(this);
 
-		internal override float Raak(Vector3 origin, Vector3 richting, float straal)
+		internal override float Afstand(Vector3 origin, Vector3 richting, float straal)
 		{
 			Vector3 oc = origin - Midden;
 			float r = Straal + straal, b = Vector3.Dot(oc, richting), c = Vector3.Dot(oc, oc) - r * r;
@@ -255,7 +255,7 @@ namespace UnityEngine
 			return transform.position + transform.rotation * Vector3.Scale(s, l);
 		}
 
-		internal override float Raak(Vector3 origin, Vector3 richting, float straal)
+		internal override float Afstand(Vector3 origin, Vector3 richting, float straal)
 		{
 			// In the box's own space, the box grown by the sphere's radius.
 			Quaternion terug = Quaternion.Inverse(transform.rotation);
@@ -362,7 +362,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Transform transform;
-		public Vector3 point;
 	}
 
 	public static class Physics
@@ -385,11 +384,11 @@ namespace UnityEngine
 			{
 				if ((layerMask & (1 << c.gameObject.layer)) == 0)
 					continue;
-				float t = c.Raak(origin, richting, straal);
+				float t = c.Afstand(origin, richting, straal);
 				if (t >= 0 && t <= afstand && t < best)
 				{
 					best = t;
-					hitInfo = new RaycastHit { transform = c.transform, point = origin + richting * t };
+					hitInfo = new RaycastHit { transform = c.transform };
 				}
 			}
 			return hitInfo.transform != null;
