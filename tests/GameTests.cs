@@ -77,9 +77,7 @@ public class GameTests : SpelTest
 	public void AircraftFlyStraightAndTurnBackAtTheEdges()
 	{
 		Speel();
-		// The next aircraft a Chinook from above or below.
-		int zaad = Enumerable.Range(0, 1000).First(z => { UnityEngine.Random.seed = z; return UnityEngine.Random.value > 0.75f && UnityEngine.Random.Range(0, 4) < 2; });
-		UnityEngine.Random.seed = zaad;
+		VolgendeChinook();
 		Doe("frames 430");
 		GameObject chinook = Vliegtuigen()[1];
 		Assert.Equal("Chinook(Clone)", chinook.name);
@@ -165,6 +163,20 @@ public class GameTests : SpelTest
 		Assert.True(sprite.color.a < 0.6f);
 		Doe("frames 200");
 		Assert.DoesNotContain(v, Player.scene);
+	}
+
+	[Fact]
+	public void TheChinookLandsOnTheHelipad()
+	{
+		Speel();
+		VolgendeChinook();
+		GameObject chinook = Binnen("Chinook");
+		Sleep(NaarLanding(chinook));
+		Assert.Equal("witheli", Van<tk2dSprite>(chinook).spriteNames[Van<tk2dSprite>(chinook).spriteId]);
+		for (int i = 0; i < 12000 && !Van<VliegTuigScript>(chinook).geland; i++)
+			Doe("frames 1");
+		Assert.Equal("AIRCRAFT LANDED: 1", Van<tk2dTextMesh>("landedtext").shownText);
+		Assert.True(Vector3.Distance(new Vector3(7, 0, 50), chinook.transform.position) < 1.8f);
 	}
 
 	[Fact]

@@ -2,6 +2,7 @@
 // the engine reports collected, and the input given as the example's commands.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +52,16 @@ public abstract class SpelTest : IDisposable
 	{
 		Doe("click Playbutton", "frames 1");
 		Globals.ontploft = !botsingen;
+	}
+
+	// Random seeded so that the next aircraft to come is a Chinook from above or below.
+	protected static void VolgendeChinook()
+	{
+		UnityEngine.Random.seed = Enumerable.Range(0, 1000).First(z =>
+		{
+			UnityEngine.Random.seed = z;
+			return UnityEngine.Random.value > 0.75f && UnityEngine.Random.Range(0, 4) < 2;
+		});
 	}
 
 	protected static List<GameObject> Vliegtuigen() => Player.scene.FindAll(go => go.transform.parent == null && go.name.EndsWith("(Clone)"));
