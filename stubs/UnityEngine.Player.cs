@@ -83,7 +83,7 @@ namespace UnityEngine
 			contacten = nu;
 		}
 
-		static bool Speelt(MonoBehaviour s) => s.enabled && s.gameObject.activeInHierarchy && scene.Contains(s.gameObject);
+		static bool Speelt(MonoBehaviour s) => s.enabled && s.gameObject.activeInHierarchy;
 
 		static void Roep(MonoBehaviour s, string naam)
 		{
