@@ -67,9 +67,15 @@ public static class Host
 		Menu menu = null;
 		foreach (GameObject go in Player.scene)
 			menu ??= (Menu)go.GetComponent(typeof(Menu));
+		MethodInfo knop = typeof(Menu).GetMethod(methode, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
+		if (menu == null || knop == null)
+		{
+			Player.Report("unknown command: click " + methode);
+			return;
+		}
 		if (typeof(Menu).GetField(methode.ToLower())?.GetValue(menu) is GameObject toggle)
 			((Toggle)toggle.GetComponent(typeof(Toggle))).isOn ^= true;
-		typeof(Menu).GetMethod(methode, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes).Invoke(menu, null);
+		knop.Invoke(menu, null);
 		Player.Frame(FrameTijd);
 	}
 

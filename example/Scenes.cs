@@ -117,7 +117,8 @@ public static class Scenes
 
 	public static void Carrier()
 	{
-		GameObject camera = Maak("Main Camera", 0, 0, 0);
+		// At Unity's default z: the press cast (50 long) reaches the aircraft at z 40, not the landed ones at z 50.
+		GameObject camera = Maak("Main Camera", 0, 0, -10);
 		camera.AddComponent<Camera>().orthographicSize = 7.2f;
 		var gm = camera.AddComponent<GameManager>();
 		gm.water = Maak("water", 0, 0, 100, null, "water");

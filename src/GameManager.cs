@@ -335,7 +335,7 @@ public class GameManager : MonoBehaviour
             {
                 knopHit = false;
                 hit2.transform.localScale = new Vector3(1, 1, 1);
-                if (((GameObject) ((Component) hit2.transform).gameObject).name == "pauzeknop")
+                if (((GameObject) ((Component) hit2.transform).gameObject).name == "pauzeknop" && gameover == false)
                 {
                     if (pauze == false)
                     {

@@ -68,6 +68,11 @@ public class GameOverTests : SpelTest
 			Doe("frames 1");
 		Assert.True(Vind("gameovergui").activeSelf);
 		Assert.Equal(3, PlayerPrefs.GetInt("highscore"));
+		// The pause button no longer pauses, nor brings the aircraft back.
+		string knop = Pixel(Vind("pauzeknop").transform.position);
+		Doe("down " + knop, "up " + knop, "down " + knop, "up " + knop);
+		Assert.False(Vind("pauzegui").activeSelf);
+		Assert.DoesNotContain(Vliegtuigen(), a => a.activeSelf);
 
 		Druk("shareknop");
 		Assert.Contains("share image", gemeld);

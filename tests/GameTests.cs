@@ -159,9 +159,28 @@ public class GameTests : SpelTest
 		Assert.Contains("sound landing", gemeld);
 		Assert.Equal("AIRCRAFT LANDED: 1", Van<tk2dTextMesh>("landedtext").shownText);
 		Assert.Equal("SCORE: 1", Van<tk2dTextMesh>("scoretext").shownText);
+		// A landed aircraft can't be picked up again.
+		Sleep(v.transform.position, v.transform.position + new Vector3(3, 0, 0));
+		Assert.Equal(wit, sprite.spriteNames[sprite.spriteId]);
 		Doe("frames 120");
 		Assert.True(sprite.color.a < 0.6f);
 		Doe("frames 200");
+		Assert.DoesNotContain(v, Player.scene);
+	}
+
+	[Fact]
+	public void AnAircraftHeldWhileItLandsGoesWhenReleased()
+	{
+		Speel();
+		GameObject v = Binnen();
+		Vector3[] pad = NaarLanding(v);
+		Trek(pad);
+		for (int i = 0; i < 12000 && !Van<VliegTuigScript>(v).geland; i++)
+			Doe("frames 1");
+		Doe("frames 300");
+		Assert.True(Van<tk2dSprite>(v).color.a < 0);
+		Assert.Contains(v, Player.scene);
+		Doe("up " + Pixel(pad[pad.Length - 1]), "frames 1");
 		Assert.DoesNotContain(v, Player.scene);
 	}
 

@@ -50,6 +50,9 @@ public class MenuTests : SpelTest
 		Doe("click RateButton", "click Moregamesbutton");
 		Assert.Contains("open https://play.google.com/store/apps/details?id=com.galmeren.games.action.flightcontrol&hl=en", gemeld);
 		Assert.Contains("open https://play.google.com/store/search?q=pub:Galmeren", gemeld);
+		// A name that is no Menu method is reported, and the example goes on.
+		Doe("click Ratebutton");
+		Assert.Contains("unknown command: click Ratebutton", gemeld);
 	}
 
 	[Fact]

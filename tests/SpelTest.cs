@@ -79,6 +79,13 @@ public abstract class SpelTest : IDisposable
 	// Press at the first point, drag through the others in small steps, release at the last.
 	protected void Sleep(params Vector3[] punten)
 	{
+		Trek(punten);
+		Doe("up " + Pixel(punten[punten.Length - 1]));
+	}
+
+	// The same, still held at the last point.
+	protected void Trek(params Vector3[] punten)
+	{
 		Doe("down " + Pixel(punten[0]));
 		for (int i = 1; i < punten.Length; i++)
 		{
@@ -86,7 +93,6 @@ public abstract class SpelTest : IDisposable
 			for (int s = 1; s <= stappen; s++)
 				Doe("move " + Pixel(punten[i - 1] + (punten[i] - punten[i - 1]) * ((float)s / stappen)));
 		}
-		Doe("up " + Pixel(punten[punten.Length - 1]));
 	}
 
 	// A path from the aircraft into its own landing zone, round the carrier: a runway from its left end, the helipad

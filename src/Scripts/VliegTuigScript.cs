@@ -295,7 +295,7 @@ public class VliegTuigScript : MonoBehaviour {
 				((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite))).color = new Color(((tk2dBaseSprite)((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite)))).color.r, ((tk2dBaseSprite)((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite)))).color.g, ((tk2dBaseSprite)((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite)))).color.b, ((tk2dBaseSprite)((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite)))).color.a-Time.deltaTime * srSpeed);
 			}
 			
-			if(spritescript.color.a < 0) {
+			if(spritescript.color.a < 0 && !muisingedrukt) {
 				VectorLine.Destroy(ref dikkeLijn);
 				VectorLine.Destroy(ref dunneLijn);
 				Destroy(gameObject);
