@@ -1,10 +1,7 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class GameManager : MonoBehaviour
@@ -165,7 +162,7 @@ public class GameManager : MonoBehaviour
         UnityEngine.Random.seed = DateTime.Now.Second;
         highscore = PlayerPrefs.GetInt("highscore");
         t = (tk2dTextMesh) highscoretext.GetComponent(typeof(tk2dTextMesh));
-        t.text = RuntimeServices.op_Addition("HIGHSCORE: ", highscore.ToString());
+        t.text = "HIGHSCORE: " + highscore;
         t.Commit();
         t = (tk2dTextMesh) landedtext.GetComponent(typeof(tk2dTextMesh));
         t.text = "AIRCRAFT LANDED: 0";
@@ -343,16 +340,9 @@ public class GameManager : MonoBehaviour
                             Debug.Log("Pause");
                             pauzegui.active = true;
                             pauze = true;
-                            var updateVariableE553 = vliegtuiglijst;
-                            IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(updateVariableE553);
-                            while (enumerator.MoveNext())
+                            foreach (GameObject o in vliegtuiglijst)
                             {
-                                object obj = enumerator.Current;
-                                if (!(obj is GameObject))
-                                    obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-                                GameObject o = (GameObject) obj;
                                 ((VliegTuigScript) o.GetComponent(typeof(VliegTuigScript))).HideVliegtuig();
-                                UnityRuntimeServices.Update(enumerator, o);
                             }
                         }
                     }
@@ -361,16 +351,9 @@ public class GameManager : MonoBehaviour
                         Debug.Log("Continue");
                         pauzegui.active = false;
                         pauze = false;
-                        var updateVariableE5EF = vliegtuiglijst;
-                        IEnumerator enumerator0 = UnityRuntimeServices.GetEnumerator(updateVariableE5EF);
-                        while (enumerator0.MoveNext())
+                        foreach (GameObject o0 in vliegtuiglijst)
                         {
-                            object obj0 = enumerator0.Current;
-                            if (!(obj0 is GameObject))
-                                obj0 = RuntimeServices.Coerce(obj0, typeof(GameObject));
-                            GameObject o0 = (GameObject) obj0;
                             ((VliegTuigScript) o0.GetComponent(typeof(VliegTuigScript))).ShowVliegtuig();
-                            UnityRuntimeServices.Update(enumerator0, o0);
                         }
                     }
                 }
@@ -385,16 +368,9 @@ public class GameManager : MonoBehaviour
                         {
                             pauzegui.active = false;
                             pauze = false;
-                            var updateVariableF43C = vliegtuiglijst;
-                            IEnumerator enumerator1 = UnityRuntimeServices.GetEnumerator(updateVariableF43C);
-                            while (enumerator1.MoveNext())
+                            foreach (GameObject o1 in vliegtuiglijst)
                             {
-                                object obj1 = enumerator1.Current;
-                                if (!(obj1 is GameObject))
-                                    obj1 = RuntimeServices.Coerce(obj1, typeof(GameObject));
-                                GameObject o1 = (GameObject) obj1;
                                 ((VliegTuigScript) o1.GetComponent(typeof(VliegTuigScript))).ShowVliegtuig();
-                                UnityRuntimeServices.Update(enumerator1, o1);
                             }
                         }
                     }
@@ -424,16 +400,9 @@ public class GameManager : MonoBehaviour
         if (!gameovergui.active && gameover == _)
             if (Time.time - gameovertime > 1)
             {
-                var updateVariable09C5 = vliegtuiglijst;
-                IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(updateVariable09C5);
-                while (enumerator2.MoveNext())
+                foreach (GameObject o2 in vliegtuiglijst)
                 {
-                    object obj2 = enumerator2.Current;
-                    if (!(obj2 is GameObject))
-                        obj2 = RuntimeServices.Coerce(obj2, typeof(GameObject));
-                    GameObject o2 = (GameObject) obj2;
                     ((VliegTuigScript) o2.GetComponent(typeof(VliegTuigScript))).HideVliegtuig();
-                    UnityRuntimeServices.Update(enumerator2, o2);
                 }
 
                 gameovergui.active = true;
@@ -575,14 +544,8 @@ public class GameManager : MonoBehaviour
         bool _ = true;
         int index = 0;
         bool found = false;
-        var updateVariable0E49 = vliegtuiglijst;
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(updateVariable0E49);
-        while (enumerator.MoveNext())
+        foreach (GameObject o in vliegtuiglijst)
         {
-            object obj = enumerator.Current;
-            if (!(obj is GameObject))
-                obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-            GameObject o = (GameObject) obj;
             if (((VliegTuigScript) o.GetComponent(typeof(VliegTuigScript))).geland == _)
             {
                 found = true;
@@ -601,9 +564,9 @@ public class GameManager : MonoBehaviour
         if (Globals.grotevliegtuigen == _)
             incr = incr * 2;
         score += incr;
-        t.text = RuntimeServices.op_Addition("AIRCRAFT LANDED: ", aantalgeland.ToString());
+        t.text = "AIRCRAFT LANDED: " + aantalgeland;
         t.Commit();
-        t2.text = RuntimeServices.op_Addition("SCORE: ", score.ToString());
+        t2.text = "SCORE: " + score;
         t2.Commit();
     }
 
