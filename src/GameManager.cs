@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [Serializable]
@@ -153,7 +152,6 @@ public class GameManager : MonoBehaviour
 
     public virtual void Start()
     {
-        bool _ = true;
         if (!Globals.animatedwater)
             ((tk2dSpriteAnimator) water.GetComponent(typeof(tk2dSpriteAnimator))).Stop();
         Globals.ontploft = false;
@@ -168,129 +166,74 @@ public class GameManager : MonoBehaviour
         t.text = "AIRCRAFT LANDED: 0";
         t.Commit();
         t2 = (tk2dTextMesh) scoretext.GetComponent(typeof(tk2dTextMesh));
-        if (Globals.obstakels == _)
+        if (Globals.obstakels == true)
             obstakel.active = true;
         width = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, Screen.height)).x;
         height = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, Screen.height)).y;
 
         float radius;
-        float posX = width - 0.7f;
         Vector3 position = pauzeknop.transform.position;
-        float x;
-        position.x = x = posX;
-        Vector3 knopPositie;
-        this.pauzeknop.transform.position = knopPositie = position;
+        position.x = width - 0.7f;
+        pauzeknop.transform.position = position;
         radius = ((SphereCollider) vliegtuig1.GetComponent(typeof(SphereCollider))).radius;
         radius = 1.1f;
         radius += 0.8f;
         startpositiesvliegtuig1 = new Vector3[4];
-        float _width_ = width;
-        float _height_ = height;
-        float radius1 = radius;
-        ref Vector3 v = ref startpositiesvliegtuig1[0];
-        v = new Vector3(-_width_*0.7f - radius1, _height_ + radius1, 0);
-        ref Vector3 v1 = ref startpositiesvliegtuig1[1];
-        v1 = new Vector3(_width_*0.7f + radius1, _height_ + radius1, 0);
-        ref Vector3 v2 = ref startpositiesvliegtuig1[2];
-        v2 = new Vector3(-_width_*0.7f - radius1, -_height_ - radius1, 0);
-        ref Vector3 v3 = ref startpositiesvliegtuig1[3];
-        v3 = new Vector3(_width_*0.7f + radius1, -_height_ - radius1, 0);
+        startpositiesvliegtuig1[0] = new Vector3(-width*0.7f - radius, height + radius, 0);
+        startpositiesvliegtuig1[1] = new Vector3(width*0.7f + radius, height + radius, 0);
+        startpositiesvliegtuig1[2] = new Vector3(-width*0.7f - radius, -height - radius, 0);
+        startpositiesvliegtuig1[3] = new Vector3(width*0.7f + radius, -height - radius, 0);
         radius = ((SphereCollider) vliegtuig2.GetComponent(typeof(SphereCollider))).radius;
         radius += 1.3f; // vliegtuig2
         startpositiesvliegtuig2 = new Vector3[4];
-        float _width_2_ = width;
-        float _height_2_ = height;
-        float radius2 = radius;
-        ref Vector3 v7 = ref startpositiesvliegtuig2[0];
-        v7 = new Vector3(-_width_2_*0.3f - radius2, _height_2_ + radius2, 0);
-        ref Vector3 v8 = ref startpositiesvliegtuig2[1];
-        v8 = new Vector3(_width_2_*0.3f + radius2, -_height_2_ - radius2, 0);
-        ref Vector3 v9 = ref startpositiesvliegtuig2[2];
-        v9 = new Vector3(-_width_2_ - radius2, -_height_2_*0.3f - radius2, 0);
-        ref Vector3 v10 = ref startpositiesvliegtuig2[3];
-        v10 = new Vector3(_width_2_ + radius2, -_height_2_*0.3f - radius2, 0);
+        startpositiesvliegtuig2[0] = new Vector3(-width*0.3f - radius, height + radius, 0);
+        startpositiesvliegtuig2[1] = new Vector3(width*0.3f + radius, -height - radius, 0);
+        startpositiesvliegtuig2[2] = new Vector3(-width - radius, -height*0.3f - radius, 0);
+        startpositiesvliegtuig2[3] = new Vector3(width + radius, -height*0.3f - radius, 0);
         radius = ((SphereCollider) helicopter.GetComponent(typeof(SphereCollider))).radius;
         radius += 1.8f; // helicopter
         startpositieshelicopter = new Vector3[4];
-        float _width_3_ = width;
-        float _height_3_ = height;
-        float radius3 = radius;
-        ref Vector3 v14 = ref startpositieshelicopter[0];
-        v14 = new Vector3(_width_3_*0.3f, _height_3_ + radius3, 0);
-        ref Vector3 v15 = ref startpositieshelicopter[1];
-        v15 = new Vector3(-_width_3_*0.3f, -_height_3_ - radius3, 0);
-        ref Vector3 v16 = ref startpositieshelicopter[2];
-        v16 = new Vector3(-_width_3_ - radius3, _height_3_*0.3f, 0);
-        ref Vector3 v17 = ref startpositieshelicopter[3];
-        v17 = new Vector3(_width_3_ + radius3, _height_3_*0.3f, 0);
+        startpositieshelicopter[0] = new Vector3(width*0.3f, height + radius, 0);
+        startpositieshelicopter[1] = new Vector3(-width*0.3f, -height - radius, 0);
+        startpositieshelicopter[2] = new Vector3(-width - radius, height*0.3f, 0);
+        startpositieshelicopter[3] = new Vector3(width + radius, height*0.3f, 0);
         radius = ((SphereCollider) vliegtuig3.GetComponent(typeof(SphereCollider))).radius;
         radius += 2.5f;
         startpositiesvliegtuig3 = new Vector3[4];
-        float _width_4_ = width;
-        float _height_4_ = height;
-        float radius4 = radius;
-        ref Vector3 v20 = ref startpositiesvliegtuig3[0];
-        v20 = new Vector3(_width_4_ + radius4, _height_4_*0.7f, 0);
-        ref Vector3 v21 = ref startpositiesvliegtuig3[1];
-        v21 = new Vector3(_width_4_ + radius4, -_height_4_*0.7f, 0);
-        ref Vector3 v22 = ref startpositiesvliegtuig3[2];
-        v22 = new Vector3(-_width_4_ - radius4, _height_4_*0.7f, 0);
-        ref Vector3 v23 = ref startpositiesvliegtuig3[3];
-        v23 = new Vector3(-_width_4_ - radius4, -_height_4_*0.7f, 0);
+        startpositiesvliegtuig3[0] = new Vector3(width + radius, height*0.7f, 0);
+        startpositiesvliegtuig3[1] = new Vector3(width + radius, -height*0.7f, 0);
+        startpositiesvliegtuig3[2] = new Vector3(-width - radius, height*0.7f, 0);
+        startpositiesvliegtuig3[3] = new Vector3(-width - radius, -height*0.7f, 0);
         vliegtuig3Groot.SetActive(true);
         float width5 = vliegtuig3Groot.renderer.bounds.size.x/2;
         float height5 = vliegtuig3Groot.renderer.bounds.size.y/2;
         vliegtuig3Groot.SetActive(false);
         float radiusChinook = Mathf.Sqrt((width5*width5) + (height5*height5));
         overvliegposities = new Vector3[20];
-        float _width_5_ = width;
-        float _height_5_ = height;
-        float radiusChinook2 = radiusChinook;
-        ref Vector3 v24 = ref overvliegposities[0];
-        v24 = new Vector3(_width_5_*0.875f, _height_5_ + radiusChinook2, 20);
-        ref Vector3 v25 = ref overvliegposities[1];
-        v25 = new Vector3(0, -_height_5_ - radiusChinook2, 20);
-        ref Vector3 v26 = ref overvliegposities[2];
-        v26 = new Vector3(_width_5_*0.875f, -_height_5_ - radiusChinook2, 20);
-        ref Vector3 v27 = ref overvliegposities[3];
-        v27 = new Vector3(0, _height_5_ + radiusChinook2, 20);
-        ref Vector3 v28 = ref overvliegposities[4];
-        v28 = new Vector3(-_width_5_*0.875f, _height_5_ + radiusChinook2, 20);
-        ref Vector3 v29 = ref overvliegposities[5];
-        v29 = new Vector3(0, -_height_5_ - radiusChinook2, 20);
-        ref Vector3 v30 = ref overvliegposities[6];
-        v30 = new Vector3(-_width_5_*0.875f, -_height_5_ - radiusChinook2, 20);
-        ref Vector3 v31 = ref overvliegposities[7];
-        v31 = new Vector3(0, _height_5_ + radiusChinook2, 20);
-        ref Vector3 v32 = ref overvliegposities[8];
-        v32 = new Vector3(-_width_5_ - radiusChinook2, _height_5_*0.8f, 20);
-        ref Vector3 v33 = ref overvliegposities[9];
-        v33 = new Vector3(_width_5_ + radiusChinook2, -_height_5_ - radiusChinook2, 20);
-        ref Vector3 v34 = ref overvliegposities[10];
-        v34 = new Vector3(-_width_5_*0.875f, -_height_5_ - radiusChinook2, 20);
-        ref Vector3 v35 = ref overvliegposities[11];
-        v35 = new Vector3(_width_5_ + radiusChinook2, _height_5_*0.8f, 20);
-        ref Vector3 v36 = ref overvliegposities[12];
-        v36 = new Vector3(_width_5_ + radiusChinook2, -_height_5_*0.8f, 20);
-        ref Vector3 v37 = ref overvliegposities[13];
-        v37 = new Vector3(-_width_5_*0.875f, _height_5_ + radiusChinook2, 20);
-        ref Vector3 v38 = ref overvliegposities[14];
-        v38 = new Vector3(_width_5_*0.875f, _height_5_ + radiusChinook2, 20);
-        ref Vector3 v39 = ref overvliegposities[15];
-        v39 = new Vector3(-_width_5_ - radiusChinook2, -_height_5_*0.8f, 20);
-        ref Vector3 v40 = ref overvliegposities[16];
-        v40 = new Vector3(-_width_5_ - radiusChinook2, _height_5_*0.5f, 20);
-        ref Vector3 v41 = ref overvliegposities[17];
-        v41 = new Vector3(_width_5_ + radiusChinook2, -_height_5_*0.5f, 20);
-        ref Vector3 v42 = ref overvliegposities[18];
-        v42 = new Vector3(-_width_5_*0.5f, -_height_5_ - radiusChinook2, 20);
-        ref Vector3 v43 = ref overvliegposities[19];
-        v43 = new Vector3(_width_5_*0.5f, _height_5_ + radiusChinook2, 20);
+        overvliegposities[0] = new Vector3(width*0.875f, height + radiusChinook, 20);
+        overvliegposities[1] = new Vector3(0, -height - radiusChinook, 20);
+        overvliegposities[2] = new Vector3(width*0.875f, -height - radiusChinook, 20);
+        overvliegposities[3] = new Vector3(0, height + radiusChinook, 20);
+        overvliegposities[4] = new Vector3(-width*0.875f, height + radiusChinook, 20);
+        overvliegposities[5] = new Vector3(0, -height - radiusChinook, 20);
+        overvliegposities[6] = new Vector3(-width*0.875f, -height - radiusChinook, 20);
+        overvliegposities[7] = new Vector3(0, height + radiusChinook, 20);
+        overvliegposities[8] = new Vector3(-width - radiusChinook, height*0.8f, 20);
+        overvliegposities[9] = new Vector3(width + radiusChinook, -height - radiusChinook, 20);
+        overvliegposities[10] = new Vector3(-width*0.875f, -height - radiusChinook, 20);
+        overvliegposities[11] = new Vector3(width + radiusChinook, height*0.8f, 20);
+        overvliegposities[12] = new Vector3(width + radiusChinook, -height*0.8f, 20);
+        overvliegposities[13] = new Vector3(-width*0.875f, height + radiusChinook, 20);
+        overvliegposities[14] = new Vector3(width*0.875f, height + radiusChinook, 20);
+        overvliegposities[15] = new Vector3(-width - radiusChinook, -height*0.8f, 20);
+        overvliegposities[16] = new Vector3(-width - radiusChinook, height*0.5f, 20);
+        overvliegposities[17] = new Vector3(width + radiusChinook, -height*0.5f, 20);
+        overvliegposities[18] = new Vector3(-width*0.5f, -height - radiusChinook, 20);
+        overvliegposities[19] = new Vector3(width*0.5f, height + radiusChinook, 20);
     }
 
     public virtual void Update()
     {
-        bool _ = true;
         clouds.transform.Translate(1 * Time.deltaTime * 0.10f, 0, 0);
         if (Input.GetMouseButtonDown(0))
         {
@@ -298,13 +241,13 @@ public class GameManager : MonoBehaviour
             ray = Camera.main.ScreenPointToRay(pos);
             if (Physics.SphereCast(ray, 0.5f, out hit, 50, 256))
             {
-                vliegtuigscript = (VliegTuigScript) ((Component) hit.transform).gameObject.GetComponent(typeof(VliegTuigScript));
+                vliegtuigscript = (VliegTuigScript) hit.transform.GetComponent(typeof(VliegTuigScript));
                 vliegtuigscript.TouchBegan(pos);
                 vliegtuigHit = true;
-                VliegtuigTouch(((GameObject) ((Component) hit.transform).gameObject).name);
+                VliegtuigTouch(hit.transform.name);
             }
 
-            if (UnityEngine.Physics.Raycast(ray, out hit2, 100, 8192) && vliegtuigHit == false)
+            if (Physics.Raycast(ray, out hit2, 100, 8192) && vliegtuigHit == false)
             {
                 knopHit = true;
                 hit2.transform.localScale = new Vector3(1.1f, 1.1f, 1);
@@ -322,7 +265,7 @@ public class GameManager : MonoBehaviour
         {
             if (vliegtuigHit)
             {
-                VliegtuigTouchUp(((GameObject) ((Component) hit.transform).gameObject).name);
+                VliegtuigTouchUp(hit.transform.name);
                 pos = Input.mousePosition;
                 vliegtuigscript.TouchEnded(pos);
                 vliegtuigHit = false;
@@ -332,7 +275,7 @@ public class GameManager : MonoBehaviour
             {
                 knopHit = false;
                 hit2.transform.localScale = new Vector3(1, 1, 1);
-                if (((GameObject) ((Component) hit2.transform).gameObject).name == "pauzeknop" && gameover == false)
+                if (hit2.transform.name == "pauzeknop" && gameover == false)
                 {
                     if (pauze == false)
                     {
@@ -358,7 +301,7 @@ public class GameManager : MonoBehaviour
                     }
                 }
 
-                if (((GameObject) ((Component) hit2.transform).gameObject).name == "gadoorknop")
+                if (hit2.transform.name == "gadoorknop")
                 {
                     Debug.Log("go");
                     if (gameover == true)
@@ -376,28 +319,28 @@ public class GameManager : MonoBehaviour
                     }
                 }
 
-                if (((GameObject) ((Component) hit2.transform).gameObject).name == "menuknop")
+                if (hit2.transform.name == "menuknop")
                 {
                     Debug.Log("menu");
                     Application.LoadLevel("menu2");
                 }
 
-                if (((GameObject) ((Component) hit2.transform).gameObject).name == "rateknop")
+                if (hit2.transform.name == "rateknop")
                 {
                     Debug.Log("rate");
                     Application.OpenURL(
                         "https://play.google.com/store/apps/details?id=com.galmeren.games.action.flightcontrol&hl=en");
                 }
 
-                if (((GameObject) ((Component) hit2.transform).gameObject).name == "shareknop")
+                if (hit2.transform.name == "shareknop")
                 {
                     Debug.Log("share");
-                    ((Component) hit2.transform).gameObject.SendMessage("shareImage");
+                    hit2.transform.gameObject.SendMessage("shareImage");
                 }
             }
         }
 
-        if (!gameovergui.active && gameover == _)
+        if (!gameovergui.active && gameover == true)
             if (Time.time - gameovertime > 1)
             {
                 foreach (GameObject o2 in vliegtuiglijst)
@@ -411,15 +354,15 @@ public class GameManager : MonoBehaviour
         if (vliegtuiggeplaatst == false)
         {
             float random = UnityEngine.Random.value;
-            if (random > rndgrens1 == false)
+            if (random <= rndgrens1)
                 vliegtuigtype = 1;
             else
             {
-                if (random > rndgrens2 == false)
+                if (random <= rndgrens2)
                     vliegtuigtype = 2;
                 else
                 {
-                    if (random > rndgrens3 == false)
+                    if (random <= rndgrens3)
                         vliegtuigtype = 3;
                     else
                         vliegtuigtype = 4;
@@ -446,20 +389,20 @@ public class GameManager : MonoBehaviour
 
             oudestartpositie = pos;
             float hoek = Vector3.Angle(pos, new Vector3(1, 0, 0));
-            if (pos.y >= 0 == false)
+            if (pos.y < 0)
                 hoek = 360 - hoek;
             pos.z = 40;
-            Quaternion hoek2 = (Quaternion) Quaternion.Euler(0, 0, hoek + 90);
+            Quaternion hoek2 = Quaternion.Euler(0, 0, hoek + 90);
             if (vliegtuiggeplaatst == false && gameover == false && pauze == false)
             {
                 if (vliegtuigtype == 1)
-                    clone = (GameObject) UnityEngine.Object.Instantiate(vliegtuig1, pos, hoek2);
+                    clone = (GameObject) Instantiate(vliegtuig1, pos, hoek2);
                 if (vliegtuigtype == 2)
-                    clone = (GameObject) UnityEngine.Object.Instantiate(vliegtuig2, pos, hoek2);
+                    clone = (GameObject) Instantiate(vliegtuig2, pos, hoek2);
                 if (vliegtuigtype == 3)
-                    clone = (GameObject) UnityEngine.Object.Instantiate(helicopter, pos, hoek2);
+                    clone = (GameObject) Instantiate(helicopter, pos, hoek2);
                 if (vliegtuigtype == 4)
-                    clone = (GameObject) UnityEngine.Object.Instantiate(vliegtuig3, pos, hoek2);
+                    clone = (GameObject) Instantiate(vliegtuig3, pos, hoek2);
                 vliegtuiggeplaatst = true;
                 vliegtuiglijst.Add(clone);
                 vliegtuigteller += 1;
@@ -525,7 +468,7 @@ public class GameManager : MonoBehaviour
             vliegtuiggeplaatst = false;
         }
 
-        if (Globals.grotevliegtuigen == _)
+        if (Globals.grotevliegtuigen == true)
             vliegover();
     }
 
@@ -541,12 +484,11 @@ public class GameManager : MonoBehaviour
 
     public virtual void Geland()
     {
-        bool _ = true;
         int index = 0;
         bool found = false;
         foreach (GameObject o in vliegtuiglijst)
         {
-            if (((VliegTuigScript) o.GetComponent(typeof(VliegTuigScript))).geland == _)
+            if (((VliegTuigScript) o.GetComponent(typeof(VliegTuigScript))).geland == true)
             {
                 found = true;
                 break;
@@ -559,9 +501,9 @@ public class GameManager : MonoBehaviour
             vliegtuiglijst.RemoveAt(index);
         aantalgeland += 1;
         int incr = 1;
-        if (Globals.obstakels == _)
+        if (Globals.obstakels == true)
             incr = incr * 5;
-        if (Globals.grotevliegtuigen == _)
+        if (Globals.grotevliegtuigen == true)
             incr = incr * 2;
         score += incr;
         t.text = "AIRCRAFT LANDED: " + aantalgeland;
@@ -572,11 +514,10 @@ public class GameManager : MonoBehaviour
 
     public virtual void vliegover()
     {
-        bool _ = true;
         int randint = (int) Mathf.Floor(tijdincr*200);
         if (UnityEngine.Random.Range(0, randint) == 0 && overvliegen == false)
             overvliegen = true;
-        if (overvliegen == _)
+        if (overvliegen == true)
         {
             if (beginovervliegen == false)
             {
@@ -586,24 +527,24 @@ public class GameManager : MonoBehaviour
                 p2 = overvliegposities[start + 1];
                 Vector3 middle = p2 - p1;
                 float hoek = Vector3.Angle(new Vector3(1, 0, 0), middle);
-                if (p2.y >= p1.y == false)
+                if (p2.y < p1.y)
                     hoek = 360 - hoek;
                 float random = UnityEngine.Random.value;
-                if (random > rndgrens1 == false)
+                if (random <= rndgrens1)
                 {
                     grootObject = vliegtuig1Groot;
                     snelheidGrootVliegtuig = 12;
                 }
                 else
                 {
-                    if (random > rndgrens2 == false)
+                    if (random <= rndgrens2)
                     {
                         grootObject = vliegtuig2Groot;
                         snelheidGrootVliegtuig = 9.6f;
                     }
                     else
                     {
-                        if (random > rndgrens3 == false)
+                        if (random <= rndgrens3)
                         {
                             grootObject = helicopterGroot;
                             snelheidGrootVliegtuig = 7.2f;
@@ -697,9 +638,5 @@ public class GameManager : MonoBehaviour
             landingspijl3d.SetActive(true);
             landingspijl3d.SendMessage("StartAnimatie");
         }
-    }
-
-    public void Main()
-    {
     }
 }

@@ -27,8 +27,4 @@ public class Globals : MonoBehaviour
 
     [NonSerialized]
     public static bool ontploft;
-
-    public void Main()
-    {
-    }
 }
