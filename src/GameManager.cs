@@ -205,31 +205,31 @@ public class GameManager : MonoBehaviour
         startpositiesvliegtuig3[2] = new Vector3(-width - radius, height*0.7f, 0);
         startpositiesvliegtuig3[3] = new Vector3(-width - radius, -height*0.7f, 0);
         vliegtuig3Groot.SetActive(true);
-        float width5 = vliegtuig3Groot.renderer.bounds.size.x/2;
-        float height5 = vliegtuig3Groot.renderer.bounds.size.y/2;
+        float halvebreedte = vliegtuig3Groot.renderer.bounds.size.x/2;
+        float halvehoogte = vliegtuig3Groot.renderer.bounds.size.y/2;
         vliegtuig3Groot.SetActive(false);
-        float radiusChinook = Mathf.Sqrt((width5*width5) + (height5*height5));
+        float radiusGroot = Mathf.Sqrt((halvebreedte*halvebreedte) + (halvehoogte*halvehoogte));
         overvliegposities = new Vector3[20];
-        overvliegposities[0] = new Vector3(width*0.875f, height + radiusChinook, 20);
-        overvliegposities[1] = new Vector3(0, -height - radiusChinook, 20);
-        overvliegposities[2] = new Vector3(width*0.875f, -height - radiusChinook, 20);
-        overvliegposities[3] = new Vector3(0, height + radiusChinook, 20);
-        overvliegposities[4] = new Vector3(-width*0.875f, height + radiusChinook, 20);
-        overvliegposities[5] = new Vector3(0, -height - radiusChinook, 20);
-        overvliegposities[6] = new Vector3(-width*0.875f, -height - radiusChinook, 20);
-        overvliegposities[7] = new Vector3(0, height + radiusChinook, 20);
-        overvliegposities[8] = new Vector3(-width - radiusChinook, height*0.8f, 20);
-        overvliegposities[9] = new Vector3(width + radiusChinook, -height - radiusChinook, 20);
-        overvliegposities[10] = new Vector3(-width*0.875f, -height - radiusChinook, 20);
-        overvliegposities[11] = new Vector3(width + radiusChinook, height*0.8f, 20);
-        overvliegposities[12] = new Vector3(width + radiusChinook, -height*0.8f, 20);
-        overvliegposities[13] = new Vector3(-width*0.875f, height + radiusChinook, 20);
-        overvliegposities[14] = new Vector3(width*0.875f, height + radiusChinook, 20);
-        overvliegposities[15] = new Vector3(-width - radiusChinook, -height*0.8f, 20);
-        overvliegposities[16] = new Vector3(-width - radiusChinook, height*0.5f, 20);
-        overvliegposities[17] = new Vector3(width + radiusChinook, -height*0.5f, 20);
-        overvliegposities[18] = new Vector3(-width*0.5f, -height - radiusChinook, 20);
-        overvliegposities[19] = new Vector3(width*0.5f, height + radiusChinook, 20);
+        overvliegposities[0] = new Vector3(width*0.875f, height + radiusGroot, 20);
+        overvliegposities[1] = new Vector3(0, -height - radiusGroot, 20);
+        overvliegposities[2] = new Vector3(width*0.875f, -height - radiusGroot, 20);
+        overvliegposities[3] = new Vector3(0, height + radiusGroot, 20);
+        overvliegposities[4] = new Vector3(-width*0.875f, height + radiusGroot, 20);
+        overvliegposities[5] = new Vector3(0, -height - radiusGroot, 20);
+        overvliegposities[6] = new Vector3(-width*0.875f, -height - radiusGroot, 20);
+        overvliegposities[7] = new Vector3(0, height + radiusGroot, 20);
+        overvliegposities[8] = new Vector3(-width - radiusGroot, height*0.8f, 20);
+        overvliegposities[9] = new Vector3(width + radiusGroot, -height - radiusGroot, 20);
+        overvliegposities[10] = new Vector3(-width*0.875f, -height - radiusGroot, 20);
+        overvliegposities[11] = new Vector3(width + radiusGroot, height*0.8f, 20);
+        overvliegposities[12] = new Vector3(width + radiusGroot, -height*0.8f, 20);
+        overvliegposities[13] = new Vector3(-width*0.875f, height + radiusGroot, 20);
+        overvliegposities[14] = new Vector3(width*0.875f, height + radiusGroot, 20);
+        overvliegposities[15] = new Vector3(-width - radiusGroot, -height*0.8f, 20);
+        overvliegposities[16] = new Vector3(-width - radiusGroot, height*0.5f, 20);
+        overvliegposities[17] = new Vector3(width + radiusGroot, -height*0.5f, 20);
+        overvliegposities[18] = new Vector3(-width*0.5f, -height - radiusGroot, 20);
+        overvliegposities[19] = new Vector3(width*0.5f, height + radiusGroot, 20);
     }
 
     public virtual void Update()
@@ -294,9 +294,9 @@ public class GameManager : MonoBehaviour
                         Debug.Log("Continue");
                         pauzegui.active = false;
                         pauze = false;
-                        foreach (GameObject o0 in vliegtuiglijst)
+                        foreach (GameObject o in vliegtuiglijst)
                         {
-                            ((VliegTuigScript) o0.GetComponent(typeof(VliegTuigScript))).ShowVliegtuig();
+                            ((VliegTuigScript) o.GetComponent(typeof(VliegTuigScript))).ShowVliegtuig();
                         }
                     }
                 }
@@ -311,9 +311,9 @@ public class GameManager : MonoBehaviour
                         {
                             pauzegui.active = false;
                             pauze = false;
-                            foreach (GameObject o1 in vliegtuiglijst)
+                            foreach (GameObject o in vliegtuiglijst)
                             {
-                                ((VliegTuigScript) o1.GetComponent(typeof(VliegTuigScript))).ShowVliegtuig();
+                                ((VliegTuigScript) o.GetComponent(typeof(VliegTuigScript))).ShowVliegtuig();
                             }
                         }
                     }
@@ -343,9 +343,9 @@ public class GameManager : MonoBehaviour
         if (!gameovergui.active && gameover == true)
             if (Time.time - gameovertime > 1)
             {
-                foreach (GameObject o2 in vliegtuiglijst)
+                foreach (GameObject o in vliegtuiglijst)
                 {
-                    ((VliegTuigScript) o2.GetComponent(typeof(VliegTuigScript))).HideVliegtuig();
+                    ((VliegTuigScript) o.GetComponent(typeof(VliegTuigScript))).HideVliegtuig();
                 }
 
                 gameovergui.active = true;
@@ -392,17 +392,17 @@ public class GameManager : MonoBehaviour
             if (pos.y < 0)
                 hoek = 360 - hoek;
             pos.z = 40;
-            Quaternion hoek2 = Quaternion.Euler(0, 0, hoek + 90);
+            Quaternion rotatie = Quaternion.Euler(0, 0, hoek + 90);
             if (vliegtuiggeplaatst == false && gameover == false && pauze == false)
             {
                 if (vliegtuigtype == 1)
-                    clone = (GameObject) Instantiate(vliegtuig1, pos, hoek2);
+                    clone = (GameObject) Instantiate(vliegtuig1, pos, rotatie);
                 if (vliegtuigtype == 2)
-                    clone = (GameObject) Instantiate(vliegtuig2, pos, hoek2);
+                    clone = (GameObject) Instantiate(vliegtuig2, pos, rotatie);
                 if (vliegtuigtype == 3)
-                    clone = (GameObject) Instantiate(helicopter, pos, hoek2);
+                    clone = (GameObject) Instantiate(helicopter, pos, rotatie);
                 if (vliegtuigtype == 4)
-                    clone = (GameObject) Instantiate(vliegtuig3, pos, hoek2);
+                    clone = (GameObject) Instantiate(vliegtuig3, pos, rotatie);
                 vliegtuiggeplaatst = true;
                 vliegtuiglijst.Add(clone);
                 vliegtuigteller += 1;
@@ -525,8 +525,8 @@ public class GameManager : MonoBehaviour
                 start = start*2;
                 Vector3 p1 = overvliegposities[start];
                 p2 = overvliegposities[start + 1];
-                Vector3 middle = p2 - p1;
-                float hoek = Vector3.Angle(new Vector3(1, 0, 0), middle);
+                Vector3 richting = p2 - p1;
+                float hoek = Vector3.Angle(new Vector3(1, 0, 0), richting);
                 if (p2.y < p1.y)
                     hoek = 360 - hoek;
                 float random = UnityEngine.Random.value;
