@@ -288,11 +288,11 @@ public class VliegTuigScript : MonoBehaviour {
 			}
 			
 			if(gameObject.name == "Chinook(Clone)") {
-				((tk2dSprite)rotor.GetComponent(typeof(tk2dSprite))).color = new Color(((tk2dBaseSprite)((tk2dSprite)rotor.GetComponent(typeof(tk2dSprite)))).color.r, ((tk2dBaseSprite)((tk2dSprite)rotor.GetComponent(typeof(tk2dSprite)))).color.g, ((tk2dBaseSprite)((tk2dSprite)rotor.GetComponent(typeof(tk2dSprite)))).color.b, ((tk2dBaseSprite)((tk2dSprite)rotor.GetComponent(typeof(tk2dSprite)))).color.a-Time.deltaTime * srSpeed);
+				((tk2dSprite)rotor.GetComponent(typeof(tk2dSprite))).color = new Color(((tk2dSprite)rotor.GetComponent(typeof(tk2dSprite))).color.r, ((tk2dSprite)rotor.GetComponent(typeof(tk2dSprite))).color.g, ((tk2dSprite)rotor.GetComponent(typeof(tk2dSprite))).color.b, ((tk2dSprite)rotor.GetComponent(typeof(tk2dSprite))).color.a-Time.deltaTime * srSpeed);
 			}
 			
 			if(gameObject.name == "Chinook(Clone)") {
-				((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite))).color = new Color(((tk2dBaseSprite)((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite)))).color.r, ((tk2dBaseSprite)((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite)))).color.g, ((tk2dBaseSprite)((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite)))).color.b, ((tk2dBaseSprite)((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite)))).color.a-Time.deltaTime * srSpeed);
+				((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite))).color = new Color(((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite))).color.r, ((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite))).color.g, ((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite))).color.b, ((tk2dSprite)rotor2.GetComponent(typeof(tk2dSprite))).color.a-Time.deltaTime * srSpeed);
 			}
 			
 			if(spritescript.color.a < 0 && !muisingedrukt) {

@@ -17,7 +17,7 @@ public class Menu : MonoBehaviour
 	public virtual void Start()
 	{
 		//------------HighScore Text--
-		int m_Highscore; m_Highscore = PlayerPrefs.GetInt ("highscore");
+		int m_Highscore = PlayerPrefs.GetInt ("highscore");
 		( (Text)highscoretext.GetComponent(typeof(Text)) ).text = "High Score" + "\n" + m_Highscore;
 
 		//------------Toggle initialisatie

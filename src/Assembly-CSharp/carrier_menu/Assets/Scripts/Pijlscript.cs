@@ -24,10 +24,8 @@ public class Pijlscript : MonoBehaviour {
 		afstand = Vector3.Distance(beginposition, targetposition);
 		beginscale = spritescript.scale;
 		begincolor = spritescript.color;
-		float hulp = (spritescript.scale.x - spritescript.scale.x * 0.8f) / (afstand / snelheid);
-		scalesnelheid = hulp;
-		float hulp2 = 0.7f / (afstand / snelheid);
-		alphasnelheid = hulp2;
+		scalesnelheid = (spritescript.scale.x - spritescript.scale.x * 0.8f) / (afstand / snelheid);
+		alphasnelheid = 0.7f / (afstand / snelheid);
 		roodsnelheid = (1 - begincolor.r) / (afstand / snelheid);
 		groensnelheid = (1 - begincolor.g) / (afstand / snelheid);
 		blauwsnelheid = (1 - begincolor.b) / (afstand / snelheid);
